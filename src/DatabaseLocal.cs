@@ -61,6 +61,7 @@ namespace irisDataBase
             try
             {
                 mySqlConnect.Close();
+                ret = 0;
             }
             catch (MySqlException er)
             {

@@ -62,6 +62,7 @@ namespace irisDataBase
             try
             {
                 mySqlConnectionServer.Close();
+                ret = 0;
   
             }
             catch (MySqlException er)
