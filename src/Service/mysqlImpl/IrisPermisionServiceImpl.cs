@@ -139,9 +139,9 @@ namespace irisDataBase.Service.mysqlImpl
                                     String weekTimes = reader.GetString(12);
 
                                     // Period 2 limits the grant to the week of CREATE_TIME. j is
-                                    // the number of days from that date to the following Sunday
-                                    // midnight; for example, Wednesday gives j=4, and Sunday stays
-                                    // at j=0.
+                                    // the number of days from that date to the week's Sunday; for
+                                    // example, Wednesday gives j=4, and Sunday stays at j=0. The
+                                    // week runs to the end of that Sunday.
                                     if (periodType == 2)
                                     {
                                         String z = reader.GetString(16);
@@ -158,14 +158,13 @@ namespace irisDataBase.Service.mysqlImpl
                                         else if (todayWeek == DayOfWeek.Saturday) { j = 1; }
 
                                         //由于数据库周的存储，本地用的当前时间的周，数据库用的数据插入时候的时间，在这个时间之前都算
-                                        if (now > today.AddDays(j))
+                                        if (now >= today.AddDays(j + 1))
                                         {
                                             return false;
                                         }
-                                        // 7 - j gives the weekday number of CREATE_TIME, not of
-                                        // today: Wednesday gives "3" and Sunday gives "7".
-                                        // Contains matches substrings within WEEK.
-                                        if (weekTimes.Contains((7 - j).ToString()))
+                                        // Today's weekday, numbered as in PERIOD 1: Monday "1"
+                                        // to Sunday "7". Contains matches substrings within WEEK.
+                                        if (weekTimes.Contains((((int)now.DayOfWeek + 6) % 7 + 1).ToString()))
                                         {
                                             if (!reader.IsDBNull(14) && !reader.IsDBNull(15))
                                             {
