@@ -108,7 +108,7 @@ namespace irisDataBase.Service.mysqlImpl
                 JObject copy = JObject.Parse(data);
                 foreach (KeyValuePair<string, Type> table in tables)
                 {
-                    JArray rows = copy[table.Key] as JArray;
+                    JArray rows = (JArray)copy[table.Key];
                     if (rows == null) continue;
                     PropertyInfo[] properties = table.Value.GetProperties();
                     // 列名是属性名的大写下划线形式，如 LeftIrisCode1 为 LEFT_IRIS_CODE1
