@@ -94,5 +94,21 @@ namespace irisDataBase.Tests
         {
             Assert.False(Check("1", null, null, Now.AddDays(1), Now.AddDays(2), Now));
         }
+
+        [Fact]
+        public void FailedPermissionQueryDenies()
+        {
+            var conn = Db.Fresh();
+            Db.Door(conn, "2", Now, Now);
+            Db.Exec(conn, "RENAME TABLE permission_view TO permission_view_gone");
+            try
+            {
+                Assert.False(Db.MayOpen(true, true));
+            }
+            finally
+            {
+                Db.Exec(conn, "RENAME TABLE permission_view_gone TO permission_view");
+            }
+        }
     }
 }

@@ -246,7 +246,7 @@ namespace irisDataBase.Service.mysqlImpl
                 }
 
             }
-            catch (OdbcException er)
+            catch (MySqlException er)
             {
                 LogHelper.WriteLog(MethodBase.GetCurrentMethod().DeclaringType, "  isPermission : " + er.Message);
                 return false;
