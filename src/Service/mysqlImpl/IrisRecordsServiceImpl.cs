@@ -41,18 +41,20 @@ namespace irisDataBase.Service.mysqlImpl
                     "@INOUT_TYPE," +
                     "@TEMPERATURE" +
                     ")";
-                MySqlCommand cmd = new MySqlCommand(insertsql, DatabaseLocal.mySqlConnect);
-                cmd.Parameters.Add("@PERSON_ID", MySqlDbType.Int64, 20).Value = personId;
-                cmd.Parameters.Add("@DATETIME", MySqlDbType.DateTime).Value = now;
-                cmd.Parameters.Add("@DEV_CODE", MySqlDbType.String, 255).Value = devCode ;
-                cmd.Parameters.Add("@DOOR_CODE", MySqlDbType.String, 255).Value = doorCode;
-                // INOUT_TYPE is limited to one character.
-                cmd.Parameters.Add("@INOUT_TYPE", MySqlDbType.String, 1).Value = inoutType;
-                // The temperature is stored as text, exactly as passed.
-                cmd.Parameters.Add("@TEMPERATURE", MySqlDbType.String, 20).Value = temp;
+                using (MySqlCommand cmd = new MySqlCommand(insertsql, DatabaseLocal.mySqlConnect))
+                {
+                    cmd.Parameters.Add("@PERSON_ID", MySqlDbType.Int64, 20).Value = personId;
+                    cmd.Parameters.Add("@DATETIME", MySqlDbType.DateTime).Value = now;
+                    cmd.Parameters.Add("@DEV_CODE", MySqlDbType.String, 255).Value = devCode ;
+                    cmd.Parameters.Add("@DOOR_CODE", MySqlDbType.String, 255).Value = doorCode;
+                    // INOUT_TYPE is limited to one character.
+                    cmd.Parameters.Add("@INOUT_TYPE", MySqlDbType.String, 1).Value = inoutType;
+                    // The temperature is stored as text, exactly as passed.
+                    cmd.Parameters.Add("@TEMPERATURE", MySqlDbType.String, 20).Value = temp;
                 
-                cmd.ExecuteNonQuery();
-                cmd.Dispose();
+                    cmd.ExecuteNonQuery();
+                    cmd.Dispose();
+                }
             }
             catch (MySqlException e)
             {
