@@ -33,7 +33,8 @@ namespace irisDataBase.Service.mysqlImpl
             MySqlDataAdapter adapter = new MySqlDataAdapter();
             adapter.SelectCommand = command;
             DataSet retset = new DataSet();
-            // Query errors are only logged. The caller then gets an empty DataSet, not null.
+            // Query errors are logged and give null, as a closed connection does, so a failed
+            // query is not taken for no enrolled irises.
             try
             {
                 adapter.Fill(retset);
@@ -42,10 +43,12 @@ namespace irisDataBase.Service.mysqlImpl
             catch (MySqlException ex)
             {
                 LogHelper.WriteLog(MethodBase.GetCurrentMethod().DeclaringType, " getAllIrisCodeLocal : " + ex.Message);
+                return null;
             }
             catch (Exception ex)
             {
                 LogHelper.WriteLog(MethodBase.GetCurrentMethod().DeclaringType, " getAllIrisCodeLocal : " + ex.Message);
+                return null;
             }
 
             return retset;
