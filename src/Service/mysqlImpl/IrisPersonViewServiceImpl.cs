@@ -78,7 +78,6 @@ namespace irisDataBase.Service.mysqlImpl
                                 personview.setPhotoData(null);
                             }
                         }
-                        cmd.Dispose();
                         LogHelper.WriteLog(MethodBase.GetCurrentMethod().DeclaringType, "getPersonViewByPersonIdLocal success ");
                     }
                 }

@@ -53,7 +53,6 @@ namespace irisDataBase.Service.mysqlImpl
                     cmd.Parameters.Add("@TEMPERATURE", MySqlDbType.String, 20).Value = temp;
                 
                     cmd.ExecuteNonQuery();
-                    cmd.Dispose();
                 }
             }
             catch (MySqlException e)
