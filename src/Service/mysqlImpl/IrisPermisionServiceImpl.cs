@@ -59,7 +59,7 @@ namespace irisDataBase.Service.mysqlImpl
             DateTime now = DateTime.Now;
             // Kept as text so the date part, Substring(0, 10) such as "2024-05-06", can be
             // compared as a string.
-            String Now = now.ToString("yyyy-MM-dd HH:mm:ss");
+            String nowText = now.ToString("yyyy-MM-dd HH:mm:ss");
             // A closed connection denies access and asks the application to exit.
             if (DatabaseLocal.mySqlConnect.State == ConnectionState.Closed)
             {
@@ -93,13 +93,13 @@ namespace irisDataBase.Service.mysqlImpl
                             {
                                 if (!reader.IsDBNull(16))
                                 {
-                                    String beginTime = reader.GetString(16);
-                                    DateTime t1 = Convert.ToDateTime(beginTime);
-                                    String beginTime1 = t1.ToString("yyyy-MM-dd HH:mm:ss").Substring(0, 10);
+                                    String createTime = reader.GetString(16);
+                                    DateTime t1 = Convert.ToDateTime(createTime);
+                                    String createDate = t1.ToString("yyyy-MM-dd HH:mm:ss").Substring(0, 10);
 
                                     // A temporary grant is valid only on the calendar day of its
                                     // CREATE_TIME.
-                                    if (beginTime1 != Now.Substring(0, 10))
+                                    if (createDate != nowText.Substring(0, 10))
                                     {
                                         return false;
                                     }
@@ -138,27 +138,27 @@ namespace irisDataBase.Service.mysqlImpl
                                     int periodType = Convert.ToInt16(reader.GetString(13));
                                     String weekTimes = reader.GetString(12);
 
-                                    // Period 2 limits the grant to the week of CREATE_TIME. j is
-                                    // the number of days from that date to the week's Sunday; for
-                                    // example, Wednesday gives j=4, and Sunday stays at j=0. The
-                                    // week runs to the end of that Sunday.
+                                    // Period 2 limits the grant to the week of CREATE_TIME.
+                                    // daysToSunday is the number of days from that date to the
+                                    // week's Sunday; for example, Wednesday gives 4, and Sunday
+                                    // stays at 0. The week runs to the end of that Sunday.
                                     if (periodType == 2)
                                     {
-                                        String z = reader.GetString(16);
-                                        DateTime t1 = Convert.ToDateTime(z);
-                                        String y = t1.ToString("yyyy-MM-dd HH:mm:ss").Substring(0, 10);
-                                        DateTime today = Convert.ToDateTime(y);
-                                        int j = 0;
-                                        DayOfWeek todayWeek = today.DayOfWeek;
-                                        if (todayWeek == DayOfWeek.Monday) { j = 6; }
-                                        else if (todayWeek == DayOfWeek.Tuesday) { j = 5; }
-                                        else if (todayWeek == DayOfWeek.Wednesday) { j = 4; }
-                                        else if (todayWeek == DayOfWeek.Thursday) { j = 3; }
-                                        else if (todayWeek == DayOfWeek.Friday) { j = 2; }
-                                        else if (todayWeek == DayOfWeek.Saturday) { j = 1; }
+                                        String createTime = reader.GetString(16);
+                                        DateTime t1 = Convert.ToDateTime(createTime);
+                                        String createDate = t1.ToString("yyyy-MM-dd HH:mm:ss").Substring(0, 10);
+                                        DateTime createDay = Convert.ToDateTime(createDate);
+                                        int daysToSunday = 0;
+                                        DayOfWeek createWeekday = createDay.DayOfWeek;
+                                        if (createWeekday == DayOfWeek.Monday) { daysToSunday = 6; }
+                                        else if (createWeekday == DayOfWeek.Tuesday) { daysToSunday = 5; }
+                                        else if (createWeekday == DayOfWeek.Wednesday) { daysToSunday = 4; }
+                                        else if (createWeekday == DayOfWeek.Thursday) { daysToSunday = 3; }
+                                        else if (createWeekday == DayOfWeek.Friday) { daysToSunday = 2; }
+                                        else if (createWeekday == DayOfWeek.Saturday) { daysToSunday = 1; }
 
                                         //由于数据库周的存储，本地用的当前时间的周，数据库用的数据插入时候的时间，在这个时间之前都算
-                                        if (now >= today.AddDays(j + 1))
+                                        if (now >= createDay.AddDays(daysToSunday + 1))
                                         {
                                             return false;
                                         }
