@@ -3,7 +3,6 @@ using irisMemory;
 using MySql.Data.MySqlClient;
 using System;
 using System.Data;
-using System.Data.Odbc;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -28,22 +27,20 @@ namespace irisDataBase.Service.mysqlImpl
         {
             doorCode = null;
             inoutType = null;
-            bool ret = false;
             if (!authConfig.HasOpenDoorAuthority)
                 return false;
             // 0 means deny, 1 means allow, and 2 means the door status does not decide, so the
             // check continues to per-person permissions.
-            int alwayOpenPemisn = isAlwaysOpen(devCode, out doorCode, out inoutType);
-            if (alwayOpenPemisn == 0)
+            int alwaysOpenResult = isAlwaysOpen(devCode, out doorCode, out inoutType);
+            if (alwaysOpenResult == 0)
                 return false;
-            else if (alwayOpenPemisn == 1)
+            else if (alwaysOpenResult == 1)
                 return true;
             // When this door setting does not require permission, anyone not blocked above may
             // pass.
             if (!authConfig.DoorDt.NeedPermisson)
                 return true;
-            ret = isPermissionLocal(personId, devCode, out doorCode, out inoutType); 
-            return ret;
+            return isPermissionLocal(personId, devCode, out doorCode, out inoutType);
         }
 
         /// <summary>
